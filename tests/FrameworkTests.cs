@@ -57,7 +57,7 @@ namespace Tests
             Assert.DoesNotContain("assertions", Printed);
             Level.test = true;
             Scene.Load(0);
-            Assert.Matches(@"StatTests assertions (\d+)/\1 passed\.", Printed);
+            Assert.Matches(@"StatTests assertions ([1-9]\d*)/\1 passed\.", Printed);
         }
 
         [Fact]
