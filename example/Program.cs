@@ -3,6 +3,8 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using Project.Effects;
+using Project.Sound;
 using Project.World;
 using UnityEngine;
 using UnityEngine.UI;
@@ -63,6 +65,11 @@ namespace Example
             }
         }
 
+        private static int Count<T>() where T : UnityEngine.Object
+        {
+            return UnityEngine.Object.FindObjectsOfType<T>().Length;
+        }
+
         private static string Status(int frame)
         {
             var enemy = GameObject.Find("Enemy");
@@ -70,7 +77,9 @@ namespace Example
             return "frame " + frame + " | level " + Application.loadedLevel
                 + " | player " + GameObject.Find("Player").transform.position
                 + " | enemy " + (enemy == null ? "gone" : enemy.transform.position.ToString())
-                + " | loaded " + loadables.Count(l => l.loaded) + "/" + loadables.Length
+                + " | tiles loaded " + loadables.Count(l => l.loaded)
+                + ", risen " + loadables.Count(l => l.transform.position.Equals(l.GetStartPosition())) + " of " + loadables.Length
+                + " | rings " + Count<SoundRingEffect>() + ", notes " + Count<SongNoteEffect>() + ", steam " + Count<SteamBurstEffect>()
                 + " | " + GameObject.Find("Wounds Text").GetComponent<Text>().text
                 + " | dialog: " + GameObject.Find("Dialog Text").GetComponent<Text>().text;
         }

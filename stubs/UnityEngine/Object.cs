@@ -24,7 +24,7 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfType<T>() where T : Object
         {
-            return Scene.objects.Where(o => !o.destroyed).SelectMany(o => o.GetComponents<T>()).ToArray();
+            return Scene.objects.SelectMany(o => o.GetComponents<T>()).ToArray();
         }
     }
 
@@ -44,7 +44,7 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            return Scene.objects.FirstOrDefault(o => !o.destroyed && o.name == name);
+            return Scene.objects.FirstOrDefault(o => o.name == name);
         }
 
         public T AddComponent<T>() where T : Component, new()
