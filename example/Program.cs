@@ -31,8 +31,9 @@ namespace Example
                 {
                     continue;
                 }
-                Play(int.Parse(words[0]), words.Skip(1).ToArray());
-                frame += int.Parse(words[0]);
+                int frames = int.Parse(words[0]);
+                Play(frames, words.Skip(1).ToArray());
+                frame += frames;
                 Console.WriteLine(Status(frame));
             }
         }
@@ -43,7 +44,8 @@ namespace Example
         /// </summary>
         public static void Play(int frames, params string[] held)
         {
-            foreach (var name in held.Select(h => h.Split('=')))
+            var names = held.Select(h => h.Split('=')).ToArray();
+            foreach (var name in names)
             {
                 if (name.Length > 1)
                 {
@@ -58,7 +60,7 @@ namespace Example
             {
                 Scene.Step();
             }
-            foreach (var name in held.Select(h => h.Split('=')))
+            foreach (var name in names)
             {
                 Input.SetAxis(name[0], 0f);
                 Input.SetButton(name[0], false);
