@@ -34,7 +34,7 @@ namespace Example
                 note.AddComponent<SpriteRenderer>();
                 note.AddComponent<SongNoteEffect>();
             });
-            Resources.AddPrefab("SteamBurst", steam => steam.AddComponent<SteamBurstEffect>());
+            Resources.AddPrefab("SteamBurst", steam => steam.AddComponent<SteamBurstEffect>().clip = Clip("steam"));
             Application.levels.Clear();
             Application.levels.Add(Build);
             Application.levels.Add(Build);

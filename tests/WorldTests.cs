@@ -26,7 +26,7 @@ namespace Tests
             Assert.Equal(new Vector3(7f, -0.3f, 0f), steam.transform.position);
             Play(1);
             Assert.Single(Object.FindObjectsOfType<SoundRingEffect>());
-            Assert.DoesNotContain("Sound:", Printed);
+            Assert.Contains("Sound: steam at (7.00, -0.30, 0.00)", Printed);
             Assert.Equal(new[] { 6f, 8f }, Object.FindObjectsOfType<Loadable>().Where(t => t.loaded).Select(t => t.GetStartPosition().x));
             Play(48);
             Assert.True(collider.enabled);

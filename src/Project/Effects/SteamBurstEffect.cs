@@ -21,7 +21,7 @@ namespace Project.Effects
 		
 		protected override void InnerStart()
 		{
-			Announce(new AudioVisualDirector.SoundAction(transform.position, 2));
+			Announce(new AudioVisualDirector.SoundAction(clip, transform.position, 2));
 		}
 		
 		protected override void InnerUpdate()

@@ -61,7 +61,7 @@ namespace Project.Player
 			else
 			{
 				state = 1;
-				speed = rigidbody.velocity.magnitude * 0.15f;
+				speed = 1;
 			}
 
 			if (action.moveVector.x > 0)
