@@ -8,7 +8,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public Material material = new Material();
     }
 
     public class MeshRenderer : Renderer
@@ -16,11 +15,6 @@ namespace UnityEngine
     }
 
     public class SpriteRenderer : Renderer
-    {
-        public Color color = new Color(1f, 1f, 1f, 1f);
-    }
-
-    public class Material : Object
     {
         public Color color = new Color(1f, 1f, 1f, 1f);
     }

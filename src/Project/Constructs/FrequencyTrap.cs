@@ -70,7 +70,6 @@ namespace Project.Constructs
         void TrapOn()
         {
             collider.enabled = true;
-            var col = renderer.material.color;
             // Needs a SteamBurst prefab under Resources. It is parented so it moves with the trap.
             GameObject eff = (GameObject)Instantiate(Resources.Load("SteamBurst"), transform.position - Vector3.up * 0.3f, Quaternion.LookRotation(Vector3.up));
             eff.transform.parent = transform;
@@ -78,7 +77,6 @@ namespace Project.Constructs
 
         void TrapOff()
         {
-            var col = renderer.material.color;
             collider.enabled = false;
         }
 
